@@ -2,7 +2,7 @@ using System;
 using Crownwood.DotNetMagic.Controls;
 using System.Drawing;
 using System.Windows.Forms;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 
 namespace Alvovio.UI.Controls 
 {

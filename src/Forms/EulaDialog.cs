@@ -6,7 +6,7 @@ using System.IO;
 using System.Collections;
 
 using Alvovio.UI.Controls;
-using Alvovio.UI.Themes.Enterprise;
+using static Alvovio.UI.Themes.Enterprise;
 using Alvovio.Resources;
 
 namespace Alvovio.UI.Forms
@@ -311,9 +311,10 @@ namespace Alvovio.UI.Forms
 							{
 								// The search runs backward from index i, which is the character
 								// just after the fitting prefix. For example, with "ab cd" and
-								// i=3, idx is 2: "ab" is emitted and " cd" remains.
+								// i=3, idx is 2: "ab" is emitted and " cd" remains. A separator
+								// at index 0 only starts the rest of the line and is no break.
 								idx = str.LastIndexOfAny(splitChars, i);
-								if (idx >= 0)
+								if (idx > 0)
 								{
 									arr.Add(str.Substring(0, idx));
 									str = str.Substring(idx);
@@ -321,8 +322,8 @@ namespace Alvovio.UI.Forms
 								}
 								else
 								{
-									// The fitting prefix has no separator, so the word is broken
-									// at the width limit.
+									// The fitting prefix has no separator after its first
+									// character, so the word is broken at the width limit.
 									arr.Add(str.Substring(0, i));
 									str = str.Substring(i);
 									break;
