@@ -76,6 +76,18 @@ namespace Alvovio.UI.Tests
 		}
 
 		[Fact]
+		public void AFlaggedButtonKeepsItselfWideEnoughForItsText()
+		{
+			SymButton button = new SymButton();
+			button.Width = 40;
+			new ButtonBar().SetAutoResize508Button(button, true);
+
+			button.Text = "A caption much wider than forty pixels";
+
+			Assert.True(button.Width >= button.GetPreferredSize(System.Drawing.Size.Empty).Width);
+		}
+
+		[Fact]
 		public void ADialogShowsTheTableTextsOfItsKeysWhenItLoads()
 		{
 			BaseDialog dialog = new BaseDialog();

@@ -45,6 +45,21 @@ namespace Alvovio.UI.Forms
 		}
 
 		/// <summary>
+		/// Adds a button to the button bar, with a StringTable key for its text.
+		/// </summary>
+		protected SymButton AddButton(string name, string textKey, EventHandler click)
+		{
+			SymButton button = new SymButton();
+			button.Name = name;
+			button.Text = textKey;
+			button.Location = new System.Drawing.Point(0, 8);
+			button.Size = new System.Drawing.Size(75, 24);
+			button.Click += click;
+			BaseButtonBar.Controls.Add(button);
+			return button;
+		}
+
+		/// <summary>
 		/// Localizes the dialog's texts; runs when the dialog loads.
 		/// </summary>
 		public virtual void LocalizeText()

@@ -15,11 +15,9 @@ namespace Alvovio.UI.Forms
 	{
 		private readonly List<RandomAccessOrWizardBasePage> pages = new List<RandomAccessOrWizardBasePage>();
 		private readonly ListView pageList = new ListView();
-		private readonly PageHeader header = new PageHeader();
-		private readonly Panel pageArea = new Panel();
-		private readonly SymButton buttonOK = new SymButton();
-		private readonly SymButton buttonCancel = new SymButton();
-		private RandomAccessOrWizardBasePage current;
+		private readonly PageArea pageArea = new PageArea();
+		private readonly SymButton buttonOK;
+		private readonly SymButton buttonCancel;
 
 		public RandomAccessDialog()
 		{
@@ -34,15 +32,13 @@ namespace Alvovio.UI.Forms
 			pageList.HideSelection = false;
 			pageList.FullRowSelect = true;
 			pageList.SelectedIndexChanged += OnPageListSelectedIndexChanged;
-			pageArea.Dock = DockStyle.Fill;
 			ContentArea.Controls.Add(pageArea);
-			ContentArea.Controls.Add(header);
 			ContentArea.Controls.Add(pageList);
 			BaseButtonBar.Height = 40;
-			AddButton(buttonOK, "buttonOK", "BUTTON_OK", OnOK);
-			AddButton(buttonCancel, "buttonCancel", "BUTTON_CANCEL", OnCancel);
+			buttonOK = AddButton("buttonOK", "BUTTON_OK", OnOK);
+			buttonCancel = AddButton("buttonCancel", "BUTTON_CANCEL", OnCancel);
 			ClientSize = new Size(600, 400);
-			ResumeLayout(false);
+			ResumeLayout();
 		}
 
 		/// <summary>
@@ -52,10 +48,8 @@ namespace Alvovio.UI.Forms
 		{
 			page.DlgParent = this;
 			page.PageIndex = pages.Count;
-			page.Dock = DockStyle.Fill;
-			page.Visible = false;
 			pages.Add(page);
-			pageArea.Controls.Add(page);
+			pageArea.Add(page);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -92,6 +86,7 @@ namespace Alvovio.UI.Forms
 		{
 			if (pageList.SelectedItems.Count == 0)
 				return;
+			RandomAccessOrWizardBasePage current = pageArea.Current;
 			RandomAccessOrWizardBasePage page = (RandomAccessOrWizardBasePage)pageList.SelectedItems[0].Tag;
 			if (page == current)
 				return;
@@ -102,28 +97,13 @@ namespace Alvovio.UI.Forms
 				return;
 			}
 
-			if (current != null)
-				current.Visible = false;
-			current = page;
-			page.Activate();
-			header.ShowPage(page);
 			page.Enabled = page.PageEnabled;
-			page.Visible = true;
-		}
-
-		private void AddButton(SymButton button, string name, string textKey, EventHandler click)
-		{
-			button.Name = name;
-			button.Text = textKey;
-			button.Location = new Point(0, 8);
-			button.Size = new Size(75, 24);
-			button.Click += click;
-			BaseButtonBar.Controls.Add(button);
+			pageArea.Show(page);
 		}
 
 		private void OnOK(object sender, EventArgs e)
 		{
-			if (current != null && !current.ValidatePage())
+			if (pageArea.Current != null && !pageArea.Current.ValidatePage())
 				return;
 
 			bool applied = true;

@@ -15,30 +15,27 @@ namespace Alvovio.UI.Wizards
 	public class ClassicWizard : BaseDialog
 	{
 		private readonly List<ClassicWizardPage> pages = new List<ClassicWizardPage>();
-		private readonly PageHeader header = new PageHeader();
-		private readonly Panel pageArea = new Panel();
-		private readonly SymButton buttonBack = new SymButton();
-		private readonly SymButton buttonNext = new SymButton();
-		private readonly SymButton buttonFinish = new SymButton();
-		private readonly SymButton buttonCancel = new SymButton();
+		private readonly PageArea pageArea = new PageArea();
+		private readonly SymButton buttonBack;
+		private readonly SymButton buttonNext;
+		private readonly SymButton buttonFinish;
+		private readonly SymButton buttonCancel;
 		private int current = -1;
 
 		public ClassicWizard()
 		{
 			SuspendLayout();
-			pageArea.Dock = DockStyle.Fill;
 			ContentArea.Controls.Add(pageArea);
-			ContentArea.Controls.Add(header);
 			BaseButtonBar.Height = 40;
-			AddButton(buttonBack, "buttonBack", "BUTTON_BACK", OnBack);
-			AddButton(buttonNext, "buttonNext", "BUTTON_NEXT", OnNext);
-			AddButton(buttonFinish, "buttonFinish", "BUTTON_FINISH", OnFinish);
-			AddButton(buttonCancel, "buttonCancel", "BUTTON_CANCEL", OnCancel);
+			buttonBack = AddButton("buttonBack", "BUTTON_BACK", OnBack);
+			buttonNext = AddButton("buttonNext", "BUTTON_NEXT", OnNext);
+			buttonFinish = AddButton("buttonFinish", "BUTTON_FINISH", OnFinish);
+			buttonCancel = AddButton("buttonCancel", "BUTTON_CANCEL", OnCancel);
 			ClientSize = new Size(500, 360);
 			FormBorderStyle = FormBorderStyle.FixedDialog;
 			MaximizeBox = false;
 			MinimizeBox = false;
-			ResumeLayout(false);
+			ResumeLayout();
 		}
 
 		/// <summary>
@@ -47,10 +44,8 @@ namespace Alvovio.UI.Wizards
 		public void AddPage(ClassicWizardPage page)
 		{
 			page.WizParent = this;
-			page.Dock = DockStyle.Fill;
-			page.Visible = false;
 			pages.Add(page);
-			pageArea.Controls.Add(page);
+			pageArea.Add(page);
 		}
 
 		protected override void OnLoad(EventArgs e)
@@ -76,13 +71,9 @@ namespace Alvovio.UI.Wizards
 		{
 			if (index < 0)
 				return;
-			if (current >= 0)
-				pages[current].Visible = false;
 			current = index;
 			ClassicWizardPage page = pages[current];
-			page.Activate();
-			header.ShowPage(page);
-			page.Visible = true;
+			pageArea.Show(page);
 
 			buttonBack.Enabled = page.EnableButtonBack && Neighbour(current, -1) >= 0;
 			buttonNext.Visible = page.ShowButtonNext;
@@ -99,16 +90,6 @@ namespace Alvovio.UI.Wizards
 			if (page.ShowButtonCancel)
 				aligner.AddControl(buttonCancel);
 			aligner.Layout();
-		}
-
-		private void AddButton(SymButton button, string name, string textKey, EventHandler click)
-		{
-			button.Name = name;
-			button.Text = textKey;
-			button.Location = new Point(0, 8);
-			button.Size = new Size(75, 24);
-			button.Click += click;
-			BaseButtonBar.Controls.Add(button);
 		}
 
 		private void OnBack(object sender, EventArgs e)
