@@ -20,12 +20,9 @@ namespace Alvovio.UI.Localization
 		/// </summary>
 		public static void AddLocalizablePropertyName(Type controlType, string propertyName)
 		{
-			lock (propertyNames)
-			{
-				if (!propertyNames.ContainsKey(controlType))
-					propertyNames[controlType] = new List<string>();
-				propertyNames[controlType].Add(propertyName);
-			}
+			if (!propertyNames.ContainsKey(controlType))
+				propertyNames[controlType] = new List<string>();
+			propertyNames[controlType].Add(propertyName);
 		}
 
 		/// <summary>
@@ -41,12 +38,8 @@ namespace Alvovio.UI.Localization
 			for (Type type = control.GetType(); type != null; type = type.BaseType)
 			{
 				List<string> names;
-				lock (propertyNames)
-				{
-					if (!propertyNames.TryGetValue(type, out names))
-						continue;
-					names = new List<string>(names);
-				}
+				if (!propertyNames.TryGetValue(type, out names))
+					continue;
 				foreach (string name in names)
 				{
 					PropertyInfo property = control.GetType().GetProperty(name, typeof(string));
