@@ -36,11 +36,7 @@ namespace Alvovio.UI.Tests
 		public static void Settle(int ms = 200)
 		{
 			Stopwatch watch = Stopwatch.StartNew();
-			while (watch.ElapsedMilliseconds < ms)
-			{
-				Application.DoEvents();
-				Thread.Sleep(10);
-			}
+			WaitFor(() => watch.ElapsedMilliseconds >= ms, ms + 10000);
 		}
 
 		/// <summary>
