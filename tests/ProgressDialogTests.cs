@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
@@ -86,6 +87,26 @@ namespace Alvovio.UI.Tests
 			goOn.Set();
 			UI.WaitFor(() => Box() == null);
 			Assert.True(worker.Join(1000));
+		}
+
+		[Fact]
+		public void ATaskOfPartStepsEndsWithTheTopBarFullAndTheDialogClosed()
+		{
+			tasks.Clear();
+			tasks.Add(Task("Copying", 10, 4));
+			ProgressDialog dialog = ShownDialog();
+			Form box = Box();
+			ProgressBar top = Control<ProgressBar>("progressBarTop");
+			for (int i = 0; i < 3; i++)
+			{
+				dialog.PerformStep();
+				UI.Settle(100);
+			}
+			dialog.Complete();
+			UI.WaitFor(() => Box() == null);
+
+			Assert.Equal(top.Maximum, top.Value);
+			Assert.False(((System.Windows.Forms.Timer)box.GetType().GetField("timer", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)).Enabled);
 		}
 
 		[Fact]

@@ -61,10 +61,11 @@ namespace Alvovio.UI.Forms
 
 			foreach (ProgressDialog.Task t in taskList)
 			{
-				// The overall maximum is the rounded step count of each task added together. For
-				// tasks with ranges 100 and 50, both with Step 10, this gives 10 + 5 = 15. A task
-				// with Step 0 makes the float division infinite or NaN before the cast to int.
-				operationMax += (int) System.Math.Round((float)(t.Maximum - t.Minimum) / (float)t.Step);
+				// The overall maximum is the step count of each task added together, rounded up as
+				// PerformStep stops at Maximum. For tasks with ranges 100 and 50, both with Step 10,
+				// this gives 10 + 5 = 15; range 10 with Step 4 takes 3 steps. A task with Step 0
+				// makes the float division infinite or NaN before the cast to int.
+				operationMax += (int) System.Math.Ceiling((float)(t.Maximum - t.Minimum) / (float)t.Step);
 			}
 
 			// The display refreshes at most every 50 ms, about 20 times per second. Worker threads
@@ -283,7 +284,7 @@ namespace Alvovio.UI.Forms
 						for (int index = 0; index < currentTaskIndex; index ++)
 						{
 							// Earlier tasks count with integer division, while the constructor
-							// rounds. For range 10 and Step 4, this adds 2 where operationMax
+							// rounds up. For range 10 and Step 4, this adds 2 where operationMax
 							// counted 3, so the overall bar can stop short of its maximum.
 							operationValue = operationValue + (((((ProgressDialog.Task) tasks[index]).Maximum - ((ProgressDialog.Task) tasks[index]).Minimum))/ ((ProgressDialog.Task) tasks[index]).Step);
 						}
@@ -352,7 +353,7 @@ namespace Alvovio.UI.Forms
 			try
 			{
 				// The timer is turned off while the handler runs, so a slow tick cannot overlap
-				// the next one. The finally block turns it back on on every path.
+				// the next one. The finally block turns it back on, unless the dialog has closed.
 				this.timer.Enabled = false;
 
 				if (!shown && show)
@@ -452,7 +453,7 @@ namespace Alvovio.UI.Forms
 			}
 			finally
 			{
-				this.timer.Enabled = true;
+				this.timer.Enabled = !(completed && shown);
 			}
 		}
 		#endregion
