@@ -110,6 +110,11 @@ namespace Alvovio.UI.Tests
 			Assert.Contains(StringTable.GetString("MENUSTATUS_ITEM_NULL"), nullItem.Message);
 			ArgumentException other = Assert.Throws<ArgumentException>(() => strip.GetPreferredVisibility(s1));
 			Assert.StartsWith(StringTable.GetString("MENUSTATUS_ITEM_NOT_IN_STATUSITEMS"), other.Message);
+
+			Assert.Throws<ArgumentException>(() => strip.StatusItems.Add(s0));
+			Assert.Equal(1, strip.StatusItems.Count);
+			strip.StatusItems.Remove(s0);
+			Assert.Equal(new[] { "File", "Edit" }, Texts());
 		}
 
 		[Fact]

@@ -19,8 +19,17 @@ namespace Alvovio.UI.Controls
 		protected override void InsertItem(int index, T item)
 		{
 			base.InsertItem(index, item);
-			if (ArrangedItemAdded != null)
-				ArrangedItemAdded(this, item, index);
+			try
+			{
+				if (ArrangedItemAdded != null)
+					ArrangedItemAdded(this, item, index);
+			}
+			catch
+			{
+				// A handler that refuses the item leaves it out of the collection.
+				base.RemoveItem(index);
+				throw;
+			}
 		}
 
 		protected override void RemoveItem(int index)
