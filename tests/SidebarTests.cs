@@ -48,6 +48,12 @@ namespace Alvovio.UI.Tests
 			Assert.Equal(1, itemClicks);
 			Assert.True(sidebar.Nodes[0].IsSelected);
 			Assert.True(RowHasColor(1, Color.Blue));
+
+			Bitmap image = new Bitmap(16, 16);
+			using (Graphics g = Graphics.FromImage(image))
+				g.Clear(Color.Magenta);
+			sidebar.Nodes.Add(new SymSidebarItem("Pictured", image));
+			Assert.True(RowHasColor(3, Color.Magenta, 16));
 		}
 
 		[Fact]
@@ -70,14 +76,14 @@ namespace Alvovio.UI.Tests
 			Assert.Null(sidebar.GetNodeAt(new Point(10, 3 * rowHeight)));
 		}
 
-		private bool RowHasColor(int row, Color color)
+		private bool RowHasColor(int row, Color color, int width = int.MaxValue)
 		{
 			using (Bitmap shot = new Bitmap(sidebar.Width, sidebar.Height))
 			{
 				sidebar.DrawToBitmap(shot, new Rectangle(Point.Empty, shot.Size));
 				for (int y = row * rowHeight; y < (row + 1) * rowHeight; y++)
 				{
-					for (int x = 0; x < shot.Width; x++)
+					for (int x = 0; x < Math.Min(shot.Width, width); x++)
 					{
 						if (shot.GetPixel(x, y).ToArgb() == color.ToArgb())
 							return true;
