@@ -113,6 +113,10 @@ namespace Alvovio.UI.Tests
 
 			Assert.Throws<ArgumentException>(() => strip.StatusItems.Add(s0));
 			Assert.Equal(1, strip.StatusItems.Count);
+			int clicks = 0;
+			strip.StatusItemClicked += delegate { ++clicks; };
+			s0.PerformClick();
+			Assert.Equal(1, clicks);
 			strip.StatusItems.Remove(s0);
 			Assert.Equal(new[] { "File", "Edit" }, Texts());
 		}

@@ -272,6 +272,9 @@ namespace Alvovio.UI.Controls
         //Fires when one of the status items gets added.
         private void OnStatusItemAdded(object sender, ToolStripItem item, int index)
         {
+            // Dictionary.Add throws if the item is already present, so the same item cannot be
+            // added to StatusItems twice.
+            preferredItemVisibility.Add(item, true);
             // Keeps the 16-pixel status icons at their natural size.
             item.ImageScaling = ToolStripItemImageScaling.None;
             item.Click += delegate(object itemSender, EventArgs e)
@@ -326,9 +329,6 @@ namespace Alvovio.UI.Controls
                 }
                 this.Items.Insert(menuStripInsertionPoint, item);
             }
-            // Dictionary.Add throws if the item is already present, so the same item cannot be
-            // added to StatusItems twice.
-            preferredItemVisibility.Add(item, true);
             // A new item takes the current EnableDoubleClick setting.
             item.DoubleClickEnabled = this.EnableDoubleClick;
             LayoutStatusStrips();
