@@ -90,10 +90,11 @@ namespace Alvovio.UI.Tests
 		}
 
 		[Fact]
-		public void ATaskOfPartStepsEndsWithTheTopBarFullAndTheDialogClosed()
+		public void TasksOfPartStepsEndWithTheTopBarFullAndTheDialogClosed()
 		{
 			tasks.Clear();
 			tasks.Add(Task("Copying", 10, 4));
+			tasks.Add(Task("Moving", 10, 4));
 			ProgressDialog dialog = ShownDialog();
 			Form box = Box();
 			ProgressBar top = Control<ProgressBar>("progressBarTop");
@@ -102,6 +103,7 @@ namespace Alvovio.UI.Tests
 				dialog.PerformStep();
 				UI.Settle(100);
 			}
+			dialog.TaskValue = 10;
 			dialog.Complete();
 			UI.WaitFor(() => Box() == null);
 

@@ -283,15 +283,13 @@ namespace Alvovio.UI.Forms
 						int operationValue = 0;
 						for (int index = 0; index < currentTaskIndex; index ++)
 						{
-							// Earlier tasks count with integer division, while the constructor
-							// rounds up. For range 10 and Step 4, this adds 2 where operationMax
-							// counted 3, so the overall bar can stop short of its maximum.
-							operationValue = operationValue + (((((ProgressDialog.Task) tasks[index]).Maximum - ((ProgressDialog.Task) tasks[index]).Minimum))/ ((ProgressDialog.Task) tasks[index]).Step);
+							// Earlier tasks count as the constructor counts them: their steps, rounded up.
+							operationValue = operationValue + (int) Math.Ceiling((float)(((ProgressDialog.Task) tasks[index]).Maximum - ((ProgressDialog.Task) tasks[index]).Minimum) / (float)((ProgressDialog.Task) tasks[index]).Step);
 						}
 						
-						// Integer division runs before the float cast, so this adds whole steps
-						// only. With Minimum 0, Step 10 and taskValue 25, it adds 2, not 2.5.
-						operationValue = operationValue + (int) Math.Truncate((float)((taskValue - ((ProgressDialog.Task) tasks[currentTaskIndex]).Minimum) / ((ProgressDialog.Task) tasks[currentTaskIndex]).Step));
+						// The current task counts the steps PerformStep takes to reach taskValue,
+						// rounded up. With Minimum 0, Step 10 and taskValue 25, it adds 3.
+						operationValue = operationValue + (int) Math.Ceiling((float)(taskValue - ((ProgressDialog.Task) tasks[currentTaskIndex]).Minimum) / (float)((ProgressDialog.Task) tasks[currentTaskIndex]).Step);
 
 						this.Value = operationValue;
 						((ProgressDialog.Task) tasks[currentTaskIndex]).Value = taskValue;
