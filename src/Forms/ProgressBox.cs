@@ -65,7 +65,7 @@ namespace Alvovio.UI.Forms
 				// PerformStep stops at Maximum. For tasks with ranges 100 and 50, both with Step 10,
 				// this gives 10 + 5 = 15; range 10 with Step 4 takes 3 steps. A task with Step 0
 				// makes the float division infinite or NaN before the cast to int.
-				operationMax += (int) System.Math.Ceiling((float)(t.Maximum - t.Minimum) / (float)t.Step);
+				operationMax += StepsTo(t, t.Maximum);
 			}
 
 			// The display refreshes at most every 50 ms, about 20 times per second. Worker threads
@@ -78,6 +78,17 @@ namespace Alvovio.UI.Forms
 			// text is also toggled at run time.
 			ExcludeControlFromLocalization(this.buttonPause);
 			ExcludeControlFromLocalization(this.buttonCancel);
+		}
+		#endregion
+
+		#region private static int StepsTo(ProgressDialog.Task task, int value)
+		/// <summary>
+		/// The steps that PerformStep takes to bring the task from its Minimum to the value: the
+		/// range over Step, rounded up, as the last step stops at Maximum.
+		/// </summary>
+		private static int StepsTo(ProgressDialog.Task task, int value)
+		{
+			return (int) System.Math.Ceiling((float)(value - task.Minimum) / (float)task.Step);
 		}
 		#endregion
 
@@ -283,13 +294,12 @@ namespace Alvovio.UI.Forms
 						int operationValue = 0;
 						for (int index = 0; index < currentTaskIndex; index ++)
 						{
-							// Earlier tasks count as the constructor counts them: their steps, rounded up.
-							operationValue = operationValue + (int) Math.Ceiling((float)(((ProgressDialog.Task) tasks[index]).Maximum - ((ProgressDialog.Task) tasks[index]).Minimum) / (float)((ProgressDialog.Task) tasks[index]).Step);
+							// Earlier tasks count as the constructor counts them.
+							operationValue = operationValue + StepsTo((ProgressDialog.Task) tasks[index], ((ProgressDialog.Task) tasks[index]).Maximum);
 						}
 						
-						// The current task counts the steps PerformStep takes to reach taskValue,
-						// rounded up. With Minimum 0, Step 10 and taskValue 25, it adds 3.
-						operationValue = operationValue + (int) Math.Ceiling((float)(taskValue - ((ProgressDialog.Task) tasks[currentTaskIndex]).Minimum) / (float)((ProgressDialog.Task) tasks[currentTaskIndex]).Step);
+						// With Minimum 0, Step 10 and taskValue 25, the current task adds 3.
+						operationValue = operationValue + StepsTo((ProgressDialog.Task) tasks[currentTaskIndex], taskValue);
 
 						this.Value = operationValue;
 						((ProgressDialog.Task) tasks[currentTaskIndex]).Value = taskValue;
