@@ -52,6 +52,10 @@ namespace Alvovio.UI.Tests
 
 			strip.StatusItems.Remove(s1);
 			Assert.Equal(new[] { "File", "Edit", "First status", "Third status" }, Texts());
+			s1.PerformClick();
+			strip.StatusItems.Add(s1);
+			s1.PerformClick();
+			Assert.Equal(new[] { s1, s1 }, clicked);
 		}
 
 		[Theory]

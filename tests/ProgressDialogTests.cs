@@ -71,7 +71,8 @@ namespace Alvovio.UI.Tests
 					dialog.PerformStep();
 				secondTaskRuns.Set();
 				goOn.WaitOne();
-				for (int i = 0; i < 6; i++)
+				// One step more than the tasks take, which the overall bar does not count.
+				for (int i = 0; i < 7; i++)
 					dialog.PerformStep();
 				dialog.Complete();
 			});

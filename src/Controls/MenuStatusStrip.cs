@@ -277,23 +277,9 @@ namespace Alvovio.UI.Controls
             preferredItemVisibility.Add(item, true);
             // Keeps the 16-pixel status icons at their natural size.
             item.ImageScaling = ToolStripItemImageScaling.None;
-            item.Click += delegate(object itemSender, EventArgs e)
-            {
-                if (StatusItemClicked != null)
-                    StatusItemClicked(this, (ToolStripItem)itemSender);
-            };
-
-            item.DoubleClick += delegate(object itemSender, EventArgs e)
-            {
-                if (StatusItemDoubleClicked != null)
-                    StatusItemDoubleClicked(this, (ToolStripItem)itemSender);
-            };
-
-            item.VisibleChanged += delegate(object itemSender, EventArgs e)
-            {
-                if (StatusItemVisibleChanged != null)
-                    StatusItemVisibleChanged(this, (ToolStripItem)itemSender);
-            };
+            item.Click += OnStatusItemClick;
+            item.DoubleClick += OnStatusItemDoubleClick;
+            item.VisibleChanged += OnStatusItemVisibleChanged;
 
             // Right alignment keeps status items out of the left-aligned scan in
             // LayoutStatusStrips and out of the count made by the insertion crawl below.
@@ -336,9 +322,30 @@ namespace Alvovio.UI.Controls
 
         private void OnStatusItemRemoved(object sender, ToolStripItem item, int index)
         {
+            item.Click -= OnStatusItemClick;
+            item.DoubleClick -= OnStatusItemDoubleClick;
+            item.VisibleChanged -= OnStatusItemVisibleChanged;
             this.Items.Remove(item);
             preferredItemVisibility.Remove(item);
             LayoutStatusStrips();
+        }
+
+        private void OnStatusItemClick(object itemSender, EventArgs e)
+        {
+            if (StatusItemClicked != null)
+                StatusItemClicked(this, (ToolStripItem)itemSender);
+        }
+
+        private void OnStatusItemDoubleClick(object itemSender, EventArgs e)
+        {
+            if (StatusItemDoubleClicked != null)
+                StatusItemDoubleClicked(this, (ToolStripItem)itemSender);
+        }
+
+        private void OnStatusItemVisibleChanged(object itemSender, EventArgs e)
+        {
+            if (StatusItemVisibleChanged != null)
+                StatusItemVisibleChanged(this, (ToolStripItem)itemSender);
         }
 		#endregion
 

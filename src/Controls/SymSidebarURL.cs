@@ -158,6 +158,7 @@ namespace Alvovio.UI.Controls
                     // returns.
                     textFormat.FormatFlags = StringFormatFlags.NoWrap;
                     g.DrawString(n.Text, textFont, textBrush, rect, textFormat);
+                    textFormat.Dispose();
                 }
                 finally
                 {
@@ -215,6 +216,7 @@ namespace Alvovio.UI.Controls
                     StringFormat textFormat = new StringFormat();
                     textFormat.Alignment = StringAlignment.Near;
                     g.DrawString(n.Text, textFont, backBrush, rect, textFormat);
+                    textFormat.Dispose();
                 }
                 finally
                 {

@@ -303,6 +303,8 @@ namespace Alvovio.UI.Forms
 
 						this.Value = operationValue;
 						((ProgressDialog.Task) tasks[currentTaskIndex]).Value = taskValue;
+						// The task bar follows the task's value even when the overall value stays.
+						this.operationValueChanged = true;
                     
 						// A task that reaches its Maximum moves the index past itself. Once the
 						// last task finishes, currentTaskIndex equals tasks.Count, and the setter
@@ -473,10 +475,9 @@ namespace Alvovio.UI.Forms
 			try
 			{
 				System.Threading.Monitor.Enter(progressLock, ref lockTaken);
-				// The overall value always grows by one step here, even after every task has
-				// finished. It is not clamped to operationMax before the timer copies it onto the
-				// bar.
-				this.Value = this.Value + 1;
+				// The overall value grows by one step here, held at operationMax so that a step
+				// after every task has finished does not pass the bar's Maximum.
+				this.Value = Math.Min(this.Value + 1, operationMax);
 				if (currentTaskIndex < tasks.Count)
 				{
 					((ProgressDialog.Task) tasks[currentTaskIndex]).PerformStep();

@@ -86,10 +86,11 @@ namespace Alvovio.UI.Forms
 		{
 			// formType must derive from ThreadedForm and have a public parameterless constructor.
 			// Otherwise this line throws on the new thread.
-			tfForm = (ThreadedForm)Activator.CreateInstance( tfType );
+			ThreadedForm form = (ThreadedForm)Activator.CreateInstance( tfType );
+			tfForm = form;
 			// Gives the form its own message loop on this thread. The call returns only after the
-			// form closes.
-			System.Windows.Forms.Application.Run( tfForm );
+			// form closes. It runs the local form, as LaunchForm clears tfForm once it has seen it.
+			System.Windows.Forms.Application.Run( form );
 		}
 		
 		private static ThreadedForm LaunchForm( System.Type formType )
@@ -234,6 +235,7 @@ namespace Alvovio.UI.Forms
 		/// <param name="e">Form's closing event arguments.</param>
 		protected override void OnClosing( CancelEventArgs e )
 		{
+			base.OnClosing( e );
 			// Inform the ThreadMgr that this thread will be closed
 			ThreadMgr.KillThread( this );
 		}

@@ -63,10 +63,11 @@ namespace Alvovio.UI.Themes
         private static void GetDpiScaling()
         {
             Graphics graphics = null;
+            Button button = null;
             try
             {
                 // The button is only a source of a graphics context for reading the screen DPI.
-                Button button = new Button();
+                button = new Button();
                 graphics = button.CreateGraphics();
             }
             catch (Exception)
@@ -77,6 +78,8 @@ namespace Alvovio.UI.Themes
                 gDpiScaleY = 1.0f;   // assume things are "standard."
                 if (graphics != null)
                     graphics.Dispose();
+                if (button != null)
+                    button.Dispose();
                 return;
             }
 
@@ -90,6 +93,7 @@ namespace Alvovio.UI.Themes
                 gDpiScaleY = graphics.DpiY / STANDARD_DPI;
             }
             graphics.Dispose();
+            button.Dispose();
         }
         #endregion Private static methods
         #endregion Private members
