@@ -100,8 +100,6 @@ namespace Alvovio.UI.Controls
 		/// </summary>
 		static MenuStatusStrip()
 		{
-			System.Resources.ResourceManager resources = new System.Resources.ResourceManager( typeof( Alvovio.UI.Properties.Resources ) );
-
             ErrorIcon = Alvovio.UI.Properties.Resources.status_bad_16;
             // The top-left pixel's color becomes the transparent color.
             ErrorIcon.MakeTransparent(ErrorIcon.GetPixel(0, 0));
