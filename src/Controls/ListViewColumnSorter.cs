@@ -20,8 +20,6 @@ namespace Alvovio.UI.Controls
 		private Type sortType;
 		private SortOrder sortOrder;
 
-		private CaseInsensitiveComparer ObjectCompare;
-
 		private Comparison<string> comparer = null;
 		
 		public ListViewColumnSorter()
@@ -29,7 +27,6 @@ namespace Alvovio.UI.Controls
 			sortColumn = 0;
 			sortOrder = SortOrder.Ascending;
 			ColumnType = typeof(string);
-			ObjectCompare = new NumberCaseInsensitiveComparer();
 		}
 
 		public int Compare(object x, object y)
@@ -128,9 +125,9 @@ namespace Alvovio.UI.Controls
 			// mixing "10", "9" and "n/a" is not consistently ordered by number.
 			try
 			{
-				double froX = double.Parse(x);
-				double froY = double.Parse(y);
-				return froX.CompareTo(froY);
+				double numberX = double.Parse(x);
+				double numberY = double.Parse(y);
+				return numberX.CompareTo(numberY);
 			}
 			catch
 			{
@@ -144,9 +141,9 @@ namespace Alvovio.UI.Controls
 			{
 				// DateTime.Parse follows the current culture, so the same cell text can order
 				// differently on machines with different date formats.
-				DateTime froX = DateTime.Parse(x);
-				DateTime froY = DateTime.Parse(y);
-				return DateTime.Compare(froX, froY);
+				DateTime dateX = DateTime.Parse(x);
+				DateTime dateY = DateTime.Parse(y);
+				return DateTime.Compare(dateX, dateY);
 			}
 			catch
 			{
