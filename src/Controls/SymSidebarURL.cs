@@ -89,10 +89,10 @@ namespace Alvovio.UI.Controls
                 // Work with these objects
                 Font textFont = SymSidebar.ItemFont;
                 Brush textBrush = new SolidBrush(SymSidebar.ItemForeColor);
-                // When forgetTextBrush1 is true, textBrush was created here and has to be
+                // When disposeTextBrush is true, textBrush was created here and has to be
                 // disposed. When it is false, textBrush is a SystemBrushes brush, which must not
                 // be disposed.
-                bool forgetTextBrush1 = true;
+                bool disposeTextBrush = true;
                 try
                 {
                     // Items that are not selectable draw their text in gray
@@ -100,7 +100,7 @@ namespace Alvovio.UI.Controls
                     {
                         // The flag is cleared before the swap to SystemBrushes.GrayText, so the
                         // finally block never disposes the system brush.
-                        forgetTextBrush1 = false;
+                        disposeTextBrush = false;
                         textBrush.Dispose();
                         textBrush = SystemBrushes.GrayText;
                     }
@@ -120,18 +120,18 @@ namespace Alvovio.UI.Controls
                         backColor = SymSidebar.HotBackColor;
 
                         // Dispose of and forget old brush
-                        if (forgetTextBrush1)
+                        if (disposeTextBrush)
                         {
                             // This branch needs Selectable, so the gray brush is never in use
                             // here. The check still prevents a second dispose.
-                            forgetTextBrush1 = false;
+                            disposeTextBrush = false;
                             textBrush.Dispose();
                         }
 
                         // Create the new brush we using for drawing with
                         textBrush = new SolidBrush(SymSidebar.ItemHotForeColor);
                         // The hot brush is owned here again, so the finally block disposes it.
-                        forgetTextBrush1 = true;
+                        disposeTextBrush = true;
                     }
 
                     // Draw background using selected brush
@@ -162,7 +162,7 @@ namespace Alvovio.UI.Controls
                 }
                 finally
                 {
-                    if (forgetTextBrush1)
+                    if (disposeTextBrush)
                         textBrush.Dispose();
                 }
             }
@@ -204,23 +204,20 @@ namespace Alvovio.UI.Controls
 
             if (n is SymSidebarURL)
             {
-                // By default the item is 'Normal'
-                Color backColor = SymSidebar.ItemBackColor;
-
                 // Draw the text in blue
-                Brush backBrush = new SolidBrush(Color.Blue);
+                Brush textBrush = new SolidBrush(Color.Blue);
                 try
                 {
                     //Draw URL case
                     Font textFont = SymSidebar.URLFont;
                     StringFormat textFormat = new StringFormat();
                     textFormat.Alignment = StringAlignment.Near;
-                    g.DrawString(n.Text, textFont, backBrush, rect, textFormat);
+                    g.DrawString(n.Text, textFont, textBrush, rect, textFormat);
                     textFormat.Dispose();
                 }
                 finally
                 {
-                    backBrush.Dispose();
+                    textBrush.Dispose();
                 }
             }
         }
@@ -229,7 +226,7 @@ namespace Alvovio.UI.Controls
         /// Created on first use and then returned to every caller, separately from
         /// SymSidebarItemVC.Instance.
         /// </summary>
-        public static SymSidebarURLVC Instance
+        public static new SymSidebarURLVC Instance
         {
             get
             {
