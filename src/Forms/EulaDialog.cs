@@ -344,12 +344,6 @@ namespace Alvovio.UI.Forms
 				// Any failure gives the caller null, never a partial list.
 				return null;
 			}
-			finally
-			{
-				// The return value is already taken by the time this runs, so clearing the local
-				// does not change what the caller receives.
-				arr = null;
-			}
 		}
 
 		/// <summary>
@@ -373,13 +367,10 @@ namespace Alvovio.UI.Forms
 				// Clearing the reader makes each print job start from the top and wrap the text
 				// again.
 				textToPrint = null;
-				// The rectangle only carries four values, passed to Margins as left, right, top,
-				// bottom. 100 hundredths of an inch gives a one-inch margin on every side.
-				System.Drawing.Rectangle margins = new System.Drawing.Rectangle(100, 100, 100, 100);
-
 				PrintDocument printDocument = new PrintDocument();
 				printDocument.PrintPage += new PrintPageEventHandler(this.OnPagePrintEvent); 
-				printDocument.DefaultPageSettings.Margins = new Margins(margins.X,margins.Y,margins.Width,margins.Height);
+				// 100 hundredths of an inch gives a one-inch margin on every side.
+				printDocument.DefaultPageSettings.Margins = new Margins(100, 100, 100, 100);
 				printDocument.Print();
 			}
 			catch (Exception ex )
