@@ -88,7 +88,7 @@ namespace Alvovio.UI.Forms
 		/// </summary>
 		private static int StepsTo(ProgressDialog.Task task, int value)
 		{
-			return (int) System.Math.Ceiling((float)(value - task.Minimum) / (float)task.Step);
+			return (int) System.Math.Ceiling((float)(value - task.Minimum) / task.Step);
 		}
 		#endregion
 
@@ -237,19 +237,10 @@ namespace Alvovio.UI.Forms
 				// be called by code that already holds progressLock.
 				if (operationValue != value)
 				{
-					bool lockTaken = false;
-					try
+					lock (progressLock)
 					{
-						System.Threading.Monitor.Enter(progressLock, ref lockTaken);
 						operationValue = value;
 						this.operationValueChanged = true;
-					}
-					finally
-					{
-						if (lockTaken)
-						{
-							System.Threading.Monitor.Exit(progressLock);
-						}
 					}
 				}
 			}
@@ -276,10 +267,8 @@ namespace Alvovio.UI.Forms
 			{
 				if (currentTaskIndex < tasks.Count)
 				{
-					bool lockTaken = false;
-					try
+					lock (progressLock)
 					{
-						System.Threading.Monitor.Enter(progressLock, ref lockTaken);
 						int taskValue = value;
 
 						if (taskValue > ((ProgressDialog.Task) tasks[currentTaskIndex]).Maximum)
@@ -291,17 +280,17 @@ namespace Alvovio.UI.Forms
 							taskValue = ((ProgressDialog.Task) tasks[currentTaskIndex]).Minimum;
 						}
 
-						int operationValue = 0;
+						int newOperationValue = 0;
 						for (int index = 0; index < currentTaskIndex; index ++)
 						{
 							// Earlier tasks count as the constructor counts them.
-							operationValue = operationValue + StepsTo((ProgressDialog.Task) tasks[index], ((ProgressDialog.Task) tasks[index]).Maximum);
+							newOperationValue = newOperationValue + StepsTo((ProgressDialog.Task) tasks[index], ((ProgressDialog.Task) tasks[index]).Maximum);
 						}
 						
 						// With Minimum 0, Step 10 and taskValue 25, the current task adds 3.
-						operationValue = operationValue + StepsTo((ProgressDialog.Task) tasks[currentTaskIndex], taskValue);
+						newOperationValue = newOperationValue + StepsTo((ProgressDialog.Task) tasks[currentTaskIndex], taskValue);
 
-						this.Value = operationValue;
+						this.Value = newOperationValue;
 						((ProgressDialog.Task) tasks[currentTaskIndex]).Value = taskValue;
 						// The task bar follows the task's value even when the overall value stays.
 						this.operationValueChanged = true;
@@ -313,13 +302,6 @@ namespace Alvovio.UI.Forms
 						{
 							currentTaskIndex ++;
 							this.currentTaskChanged = true;
-						}
-					}
-					finally
-					{
-						if (lockTaken)
-						{
-							System.Threading.Monitor.Exit(progressLock);
 						}
 					}
 				}
@@ -374,10 +356,8 @@ namespace Alvovio.UI.Forms
 
 				if (currentTaskChanged)
 				{
-					bool lockTaken = false;
-					try
+					lock (progressLock)
 					{
-						System.Threading.Monitor.Enter(progressLock, ref lockTaken);
 						if (showTaskProgress)
 						{
 							// The bar for the finished task is filled to its maximum before it is
@@ -406,21 +386,12 @@ namespace Alvovio.UI.Forms
 							}
 						}
 					}
-					finally
-					{
-						if (lockTaken)
-						{
-							System.Threading.Monitor.Exit(progressLock);
-						}
-					}
 				}
 
 				if (operationValueChanged)
 				{
-					bool lockTaken = false;
-					try
+					lock (progressLock)
 					{
-						System.Threading.Monitor.Enter(progressLock, ref lockTaken);
 						this.operationValueChanged = false;
 						if (showTaskProgress)
 						{
@@ -443,13 +414,6 @@ namespace Alvovio.UI.Forms
 
 						SetTaskText();
 					}
-					finally
-					{
-						if (lockTaken)
-						{
-							System.Threading.Monitor.Exit(progressLock);
-						}
-					}
 					this.timer.Enabled = true;
 				}
 
@@ -471,10 +435,8 @@ namespace Alvovio.UI.Forms
 		#region  internal void PerformStep()
 		internal void PerformStep()
 		{
-			bool lockTaken = false;
-			try
+			lock (progressLock)
 			{
-				System.Threading.Monitor.Enter(progressLock, ref lockTaken);
 				// The overall value grows by one step here, held at operationMax so that a step
 				// after every task has finished does not pass the bar's Maximum.
 				this.Value = Math.Min(this.Value + 1, operationMax);
@@ -489,13 +451,6 @@ namespace Alvovio.UI.Forms
 						currentTaskIndex ++;
 						this.currentTaskChanged = true;
 					}
-				}
-			}
-			finally
-			{
-				if (lockTaken)
-				{
-					System.Threading.Monitor.Exit(progressLock);
 				}
 			}
 		}
