@@ -111,7 +111,7 @@ namespace Alvovio.UI.UsageAnalysis {
 			// The temp file exists only if the previous run did not reach Save, which deletes it,
 			// so its presence is counted as an abend.
 			if (File.Exists(TempFilePath)) {
-				ActionSequence seq = (ActionSequence)Util.DeserializeFromXml<ActionSequence>(TempFilePath);
+				ActionSequence seq = Util.DeserializeFromXml<ActionSequence>(TempFilePath);
 				mTallies.ActiveContextTallies.AbendCount++;
 				if (AbendDetected != null) {
 					AbendDetectedArgs args = new AbendDetectedArgs();
@@ -230,20 +230,20 @@ namespace Alvovio.UI.UsageAnalysis {
 			mSequence.Partial = false;
 			mSequence.Save();
 			mTallies.Save();
-			bool didntTry = true;
+			bool notDeleted = true;
 			int tries = 0;
 			// Retries the delete up to 11 times, 100 ms apart, in case the file is still held
 			// open; if it never succeeds the next start reports an abend.
 			do {
 				try {
 					File.Delete(TempFilePath);
-					didntTry = false;
+					notDeleted = false;
 				} catch {
 					tries++;
 					System.Threading.Thread.Sleep(100);
 					if (tries > 10) break;
 				}
-			} while (didntTry);
+			} while (notDeleted);
 		}
 	}
 }
