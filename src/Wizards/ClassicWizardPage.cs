@@ -153,7 +153,7 @@ namespace Alvovio.UI.Wizards
 		[Category("Dialog Page: Random Access Dialog")]
 		[Description("Flag indicating whether the page contents have been modified.")]
 		[Browsable(false)]
-		public bool Dirty
+		new public bool Dirty
 		{
 			// Hides the base Dirty so it can be hidden in the designer; both read and write the
 			// same isDirty field.
